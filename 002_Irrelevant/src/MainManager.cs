@@ -317,6 +317,9 @@ public class MainManager : MonoBehaviour
 			case Levels.LevelType.CHRISTMAS :
 				level = "X-Mas";
 				break;
+			case Levels.LevelType.JUNGLE :
+				level = "Jungle";
+				break;
 			default :
 				throw new System.Collections.Generic.KeyNotFoundException("Invalid level chosen...");
 		}

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Gift dropped from Santa, falling under gravity.
 /// </summary>
-public class PackerlFallDownbehaviour : ShootableBehaviour {
+public class PackerlFallDownBehaviour : ShootableBehaviour {
 	
 	private int _points					= 50;
 	private float _speed	 			= 0.0f;
