@@ -72,7 +72,9 @@ public static class Scenes
 	static AudioControllerClass Music(string name, bool fadeInOnStart)
 	{
 		GameObject go = Obj(name, 0, 0, 0);
-		go.AddComponent<AudioSource>().clip = new AudioClip(name);
+		AudioSource source = go.AddComponent<AudioSource>();
+		source.clip = new AudioClip(name);
+		source.playOnAwake = fadeInOnStart;
 		AudioControllerClass music = go.AddComponent<AudioControllerClass>();
 		music._maxVolume = 1f;
 		music._fadeInOnStart = fadeInOnStart;

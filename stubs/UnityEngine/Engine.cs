@@ -123,6 +123,11 @@ namespace UnityEngine
 			{
 				foreach (Component c in go._components.ToArray())
 				{
+					if (c is AudioSource source && !source._awoken)
+					{
+						source._awoken = true;
+						if (source.playOnAwake && source.clip != null) source.Play();
+					}
 					if (!(c is MonoBehaviour mb) || mb.IsDead || !go._active) continue;
 					if (!mb._awoken) { mb._awoken = true; Call(mb, "Awake"); }
 					if (mb.enabled && !mb._enableCalled && !mb.IsDead && go._active) { mb._enableCalled = true; Call(mb, "OnEnable"); }

@@ -115,6 +115,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
+		public bool playOnAwake = true;
 		public bool isPlaying { get; private set; }
 
 		public void Play()
