@@ -257,7 +257,7 @@ public static class Scenes
 
 	static void Summer(MainManager m)
 	{
-		BossShipBehaviour ship = Target<BossShipBehaviour>("BossShip", 100, 10, 80, 12);
+		BossShipBehaviour ship = Target<BossShipBehaviour>("BossShip", 70, 10, 80, 12);
 		m._bossChicken = ship.gameObject;
 		for (int i = 0; i < 4; i++) Target<BarrelBehaviour>("Barrel" + (i + 1), -38 + 9 * i, -25, 55, 4);
 		for (int i = 0; i < 4; i++) Sprite(Target<BarrelsPileBehaviour>("BarrelsPile" + (i + 1), 11 * i, -25, 60, 6).gameObject, "full:1:0", "hit1:1:0", "hit2:1:0", "hit3:1:0");
@@ -302,7 +302,7 @@ public static class Scenes
 		monkey._toX = 80;
 		monkey._speed = 4;
 		monkey._packerlObject = Gift("Fruit");
-		BossShipBehaviour boss = Target<BossShipBehaviour>("JungleBoss", 100, 10, 80, 12);
+		BossShipBehaviour boss = Target<BossShipBehaviour>("JungleBoss", 70, 10, 80, 12);
 		m._bossChicken = boss.gameObject;
 		Sprite(Target<JungleLianeBehaviour>("Liane", 0, 20, 40, 6).gameObject, "swing:1:0");
 		Target<BeeBehaviour>("Bees", 30, 5, 55, 5);

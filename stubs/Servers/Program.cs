@@ -29,7 +29,7 @@ public static class StandInServer
 		app.Run("http://127.0.0.1:" + (app.Configuration["port"] ?? "8080"));
 	}
 
-	/// <summary>The server with its routes; settings: port (8080) and key, the highscore hash key.</summary>
+	/// <summary>The server with its routes; settings: port (8080), key (the highscore hash key) and ads (the ad file).</summary>
 	public static WebApplication Build(string[] args)
 	{
 		WebApplicationBuilder builder = WebApplication.CreateBuilder(args);
@@ -37,15 +37,16 @@ public static class StandInServer
 		WebApplication app = builder.Build();
 		string key = app.Configuration["key"] ?? "YOUR_SECRET_KEY";
 		string dir = AppContext.BaseDirectory;
-		string[] ads = File.ReadAllLines(Path.Combine(dir, "ads.txt")).Where(l => l.Length > 0 && !l.StartsWith("#")).ToArray();
+		string adsFile = app.Configuration["ads"] ?? Path.Combine(dir, "ads.txt");
 		int nextAd = 0;
 		var scores = new List<Score>();
 
 		app.MapGet("/unitytest/ads/getadd.php", (HttpRequest r) =>
 		{
 			Console.WriteLine("ad request " + r.QueryString);
+			string[] ads = File.ReadAllLines(adsFile).Where(l => l.Length > 0 && !l.StartsWith("#")).ToArray();
 			string[] ad = ads[nextAd++ % ads.Length].Split('|');
-			ad[1] = "http://" + r.Host + "/unitytest/ads/images/" + ad[1];
+			if (ad.Length > 1) ad[1] = "http://" + r.Host + "/unitytest/ads/images/" + ad[1];
 			return string.Join("\r\n", ad) + "\r\n";
 		});
 		app.MapGet("/unitytest/ads/images/{file}", (string file) => Results.File(Path.Combine(dir, Path.GetFileName(file)), "image/png"));

@@ -69,7 +69,7 @@ namespace UnityEngine
 		{
 			_frameCount++;
 			Time.deltaTime = seconds * Time.timeScale;
-			Time.time += Time.deltaTime;
+			Time._time += Time.deltaTime;
 			List<MonoBehaviour> scripts = Scripts();
 			foreach (MonoBehaviour mb in scripts)
 				if (!mb._started && Runs(mb)) { mb._started = true; Call(mb, "Start"); }
@@ -77,7 +77,7 @@ namespace UnityEngine
 			foreach (Coroutine co in _coroutines.ToArray())
 			{
 				if (co._done || !Runs(co._owner, false)) { _coroutines.Remove(co); continue; }
-				if (co._frame < _frameCount && Time.time >= co._resumeAt) co.Step();
+				if (co._frame < _frameCount && Time._time + 1e-6 >= co._resumeAt) co.Step();
 			}
 			_coroutines.RemoveAll(co => co._done);
 			foreach (MonoBehaviour mb in Scripts()) if (mb._started && Runs(mb)) Call(mb, "LateUpdate");
@@ -194,7 +194,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float time { get; internal set; }
+		internal static double _time;
+		public static float time { get { return (float)_time; } }
 		public static float timeScale = 1f;
 	}
 

@@ -276,7 +276,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour _owner;
 		internal IEnumerator _routine;
-		internal float _resumeAt;
+		internal double _resumeAt;
 		internal int _frame;
 		internal bool _done;
 
@@ -293,7 +293,7 @@ namespace UnityEngine
 				return;
 			}
 			_frame = Engine._frameCount;
-			_resumeAt = _routine.Current is WaitForSeconds w ? Time.time + w._seconds : Time.time;
+			_resumeAt = _routine.Current is WaitForSeconds w ? Time._time + w._seconds : Time._time;
 		}
 	}
 
