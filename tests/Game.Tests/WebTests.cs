@@ -100,15 +100,29 @@ public class WebTests
 		host.Send("Highscore", "OnToggleBestMatch");
 		Assert.Equal("1.P12", Host.Text("Place1") + Host.Text("Name1"));
 		Assert.DoesNotContain("P99", host.Output);
-	}
-
-	[Fact]
-	public void With_the_server_down_an_online_list_says_loading_failed()
-	{
-		using var host = new Host("mainMenuScene");
 		HighscoreBehaviour._action = 0;
 		Engine.Load("highscoreScene");
 		host.Wait(0.1f);
+		host.Send("Highscore", "OnAllTime");
+		Assert.Equal(("1.P12", "10.P3", Color.white), (Host.Text("Place1") + Host.Text("Name1"), Host.Text("Place10") + Host.Text("Name10"), Host.Get<SpriteText>("Name10").Color));
+		Assert.Null(Host.Find("BestMatchButton"));
+	}
+
+	[Fact]
+	public void With_the_server_down_the_local_table_shows_by_level_and_an_online_list_says_loading_failed()
+	{
+		using var host = new Host("mainMenuScene");
+		(HighscoreBehaviour._action, HighscoreBehaviour._nameToAdd, HighscoreBehaviour._scoreToAdd, HighscoreBehaviour._levelTypeToAdd) = (2, "Gus", "70", Levels.LevelType.SUMMER);
+		Engine.Load("highscoreScene");
+		host.Wait(0.1f);
+		host.Send("Highscore", "OnLocal");
+		Assert.Equal(("1.", "Gus", "70", "---"), (Host.Text("Place1"), Host.Text("Name1"), Host.Text("Score1"), Host.Text("Name2")));
+		host.Send("Highscore", "OnNextLevel");
+		Assert.Equal(("X-Mas", "---"), (Host.Text("XmasText"), Host.Text("Name1")));
+		host.Send("Highscore", "OnPrevLevel");
+		host.Send("Highscore", "OnPrevLevel");
+		Assert.NotNull(Host.Find("EasterText"));
+		Assert.Null(Host.Find("SummerText"));
 		host.Send("Highscore", "OnDaily");
 		Assert.Contains("label \"Error loading scores\"", string.Join("\n", Engine.Drawn));
 		Assert.Equal("", Host.Text("Name1"));
