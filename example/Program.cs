@@ -93,7 +93,7 @@ public static class Program
 			if (audio != null) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: volume {1:0.##}{2}", go.name, audio.volume, audio.isPlaying ? " playing" : ""));
 			ParticleEmitter emitter = go.GetComponent<ParticleEmitter>();
 			if (emitter != null) Console.WriteLine(go.name + (emitter.emit ? ": emitting" : ": stopped"));
-			if (go.GetComponent<CloudBehaviour>() != null || go.GetComponent<BackgroundBehaviour>() != null || go.GetComponent<TreeShakeBehaviour>() != null || go.GetComponent<SantaKlausBehaviour>() != null)
+			if (go.GetComponent<CloudBehaviour>() != null || go.GetComponent<BackgroundBehaviour>() != null || go.GetComponent<TreeShakeBehaviour>() != null || go.GetComponent<SantaKlausBehaviour>() != null || go.GetComponent<MoveToFinger>() != null)
 				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: x {1:F1} turned {2:F1}", go.name, go.transform.position.x, go.transform.rotation.eulerAngles.z));
 			Collider collider = go.collider;
 			Renderer renderer = go.renderer;

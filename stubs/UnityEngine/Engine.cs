@@ -208,7 +208,7 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, Menu, Home }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
@@ -239,9 +239,9 @@ namespace UnityEngine
 		public static string deviceUniqueIdentifier { get { return "standin-" + Environment.MachineName; } }
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, WindowsWebPlayer, WindowsEditor, IPhonePlayer, Android }
+	public enum RuntimePlatform { WindowsPlayer, OSXWebPlayer, WindowsWebPlayer, WindowsEditor, IPhonePlayer, Android }
 
-	public enum SystemLanguage { English, German }
+	public enum SystemLanguage { English }
 
 	public static class Application
 	{

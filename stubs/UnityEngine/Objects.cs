@@ -221,8 +221,6 @@ namespace UnityEngine
 		public Collider collider { get { return _gameObject.collider; } }
 		public Renderer renderer { get { return _gameObject.renderer; } }
 		public T GetComponent<T>() where T : Component { return _gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
 
 		/// <summary>Called on a fresh copy made by Instantiate, after its fields are copied.</summary>
 		protected internal virtual void OnClone() { }
@@ -305,8 +303,6 @@ namespace UnityEngine
 		internal Transform _parent;
 		internal List<Transform> _children = new List<Transform>();
 
-		public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
-		public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
 		public Vector3 localScale { get { return _localScale; } set { _localScale = value; } }
 
 		public Vector3 lossyScale
@@ -353,8 +349,6 @@ namespace UnityEngine
 			if (parent != null) parent._children.Add(this);
 		}
 
-		public int childCount { get { return _children.Count; } }
-		public Transform GetChild(int index) { return _children[index]; }
 		public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
