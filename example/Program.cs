@@ -104,14 +104,21 @@ public static class Program
 
 	static string ScreenPoint(Vector3 world)
 	{
+		return ScreenPoint(world, out Vector3 p) ? string.Format(CultureInfo.InvariantCulture, "{0:F0} {1:F0}", p.x, p.y) : "off screen";
+	}
+
+	/// <summary>The screen point of a world point, through the first camera that sees it.</summary>
+	public static bool ScreenPoint(Vector3 world, out Vector3 point)
+	{
 		foreach (GameObject go in Engine.Objects)
 		{
 			Camera cam = go.camera;
 			if (cam == null) continue;
 			Vector3 p = cam.WorldToScreenPoint(world);
-			if (p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height)
-				return string.Format(CultureInfo.InvariantCulture, "{0:F0} {1:F0}", p.x, p.y);
+			point = new Vector3(p.x, p.y, 0);
+			if (p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height) return true;
 		}
-		return "off screen";
+		point = Vector3.zero;
+		return false;
 	}
 }

@@ -104,17 +104,12 @@ public sealed class Host : IDisposable
 	public static string Text(string name) { return Get<SpriteText>(name).Text; }
 	public static int Points { get { return int.Parse(Text("Points")); } }
 
-	/// <summary>The screen point of an object, through the first camera that sees it.</summary>
+	/// <summary>The screen point of an object, as the example's show gives it.</summary>
 	public static Vector3 At(string name) { return At(Find(name)); }
 
 	public static Vector3 At(GameObject target)
 	{
-		Vector3 world = target.transform.position;
-		foreach (GameObject go in Engine.Objects.Where(o => o.camera != null))
-		{
-			Vector3 p = go.camera.WorldToScreenPoint(world);
-			if (p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height) return new Vector3(p.x, p.y, 0);
-		}
+		if (Program.ScreenPoint(target.transform.position, out Vector3 p)) return p;
 		throw new InvalidOperationException(target.name + " is off screen");
 	}
 
