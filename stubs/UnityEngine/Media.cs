@@ -12,7 +12,8 @@ namespace UnityEngine
 	/// <summary>Fetches its URL with HttpClient in the constructor, through the http_proxy setting.</summary>
 	public class WWW
 	{
-		public bool isDone { get { return true; } }
+		readonly int _frame = Engine._frameCount;
+		public bool isDone { get { return Engine._frameCount > _frame; } }
 		public string error { get; private set; }
 		public byte[] bytes { get; private set; }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }

@@ -25,7 +25,7 @@ public class WebTests
 		Assert.False(Host.Find("FacebookButton").collider.enabled);
 		Assert.Contains("caption: <b>You can do better!</b> You achieved 25 points at the Easter Level", host.Output);
 		host.Send("FacebookManager", "dialogCompletedWithUrl", "post_id=7&x=1");
-		host.Wait(0.1f);
+		host.Wait(0.5f);
 		Assert.Contains("event appId=game category=easterScene text=Facebook Dialog With Url Completed - Posted platform=android details=post_id=7&x=1", host.Output);
 		Assert.Contains("score Dee Dee 25 level 0 device 0", host.Output);
 		Assert.Equal(0, HighscoreBehaviour._action);
@@ -56,9 +56,8 @@ public class WebTests
 	{
 		using var host = Finished("easterScene", "Fay");
 		host.Send("Manager", "OnContinue");
-		host.Wait(0.1f);
+		host.Wait(0.5f);
 		Assert.Equal(4, host.Output.Split("Got scores").Length - 1);
-		host.Send("Highscore", "OnLocal");
 		Assert.Equal(("Fay", "25"), (Host.Text("Name1"), Host.Text("Score1")));
 		Assert.Null(Host.Find("BestMatchButton"));
 		host.Send("Highscore", "OnWeekly");
@@ -91,7 +90,7 @@ public class WebTests
 		HighscoreBehaviour._levelTypeToAdd = Levels.LevelType.JUNGLE;
 		HighscoreBehaviour._action = 2;
 		Engine.Load("highscoreScene");
-		host.Wait(0.1f);
+		host.Wait(0.5f);
 		host.Send("Highscore", "OnAllTime");
 		string[] places = Enumerable.Range(1, 10).Select(i => Host.Text("Place" + i) + Host.Text("Name" + i)).ToArray();
 		Assert.Equal(new[] { "5.P8", "6.P7", "7.P6", "8.P5", "9.P4", "10.P3", "11.P2", "12.P1", "----", "----" }, places);
@@ -102,7 +101,7 @@ public class WebTests
 		Assert.DoesNotContain("P99", host.Output);
 		HighscoreBehaviour._action = 0;
 		Engine.Load("highscoreScene");
-		host.Wait(0.1f);
+		host.Wait(0.5f);
 		host.Send("Highscore", "OnAllTime");
 		Assert.Equal(("1.P12", "10.P3", Color.white), (Host.Text("Place1") + Host.Text("Name1"), Host.Text("Place10") + Host.Text("Name10"), Host.Get<SpriteText>("Name10").Color));
 		Assert.Null(Host.Find("BestMatchButton"));
@@ -114,7 +113,7 @@ public class WebTests
 		using var host = new Host("mainMenuScene");
 		(HighscoreBehaviour._action, HighscoreBehaviour._nameToAdd, HighscoreBehaviour._scoreToAdd, HighscoreBehaviour._levelTypeToAdd) = (2, "Gus", "70", Levels.LevelType.SUMMER);
 		Engine.Load("highscoreScene");
-		host.Wait(0.1f);
+		host.Wait(0.5f);
 		host.Send("Highscore", "OnLocal");
 		Assert.Equal(("1.", "Gus", "70", "---"), (Host.Text("Place1"), Host.Text("Name1"), Host.Text("Score1"), Host.Text("Name2")));
 		host.Send("Highscore", "OnNextLevel");
@@ -137,7 +136,7 @@ public class WebTests
 		using var host = new Host("mainMenuScene", true);
 		Assert.Contains("ad request ?appId=game&language=English&deviceModel=StandIn+Phone", host.Output);
 		Assert.Contains("&screenWidth=480&screenHeight=320&platform=android", host.Output);
-		host.Wait(0.1f);
+		host.Wait(0.5f);
 		Assert.Contains("texture \"adBackground\" at (x:120, y:260, width:240, height:50)", Engine.Drawn);
 		Assert.Contains("text \"Garden Shop\" at (x:170, y:263, width:190, height:20)", Engine.Drawn);
 		Assert.Contains("button \"64x64\" at (x:123, y:263, width:44, height:44)", Engine.Drawn);
@@ -151,14 +150,14 @@ public class WebTests
 		Ads("https://games.example/puzzle|blank.png|Puzzle|Daily");
 		using var host = new Host("mainMenuScene", true);
 		GameObject ad = Host.Find("Ad3d");
+		host.Wait(0.5f);
 		Assert.Equal(64, ad.renderer.material.mainTexture.width);
 		Assert.False(ad.collider.isTrigger);
-		host.Wait(0.1f);
 		host.Tap("Ad3d");
 		Assert.Contains("OpenURL https://games.example/puzzle", host.Output);
 		Ads("ftp://games.example/puzzle|blank.png|Puzzle|Daily");
 		Engine.Load("mainMenuScene");
-		host.Wait(0.1f);
+		host.Wait(0.5f);
 		host.Tap("Ad3d");
 		Assert.DoesNotContain("OpenURL ftp", host.Output);
 		Assert.Contains("Warning: Invalid ad links got: ftp://games.example/puzzle", host.Output);
@@ -169,7 +168,7 @@ public class WebTests
 	{
 		Ads("http://shop.example/garden|blank.png|Garden Shop");
 		using var host = new Host("mainMenuScene", true);
-		host.Wait(0.1f);
+		host.Wait(0.5f);
 		Assert.Equal(2, host.Output.Split("Warning: Invalid ad answer got").Length - 1);
 		Assert.DoesNotContain(Engine.Drawn, d => !d.StartsWith("label"));
 		Assert.True(Host.Find("Ad3d").collider.isTrigger);
