@@ -103,11 +103,7 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Scripts()
 		{
-			var list = new List<MonoBehaviour>();
-			foreach (GameObject go in _objects.ToArray())
-				if (go._active && !go._destroyed)
-					foreach (Component c in go._components) if (c is MonoBehaviour mb) list.Add(mb);
-			return list;
+			return Objects.SelectMany(go => go._components.OfType<MonoBehaviour>()).ToList();
 		}
 
 		static bool Runs(MonoBehaviour mb, bool needEnabled = true)

@@ -182,8 +182,7 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			foreach (GameObject go in Engine._objects) if (go._active && !go._destroyed && go.name == name) return go;
-			return null;
+			return Engine.Objects.FirstOrDefault(go => go.name == name);
 		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }

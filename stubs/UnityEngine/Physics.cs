@@ -15,10 +15,10 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject go in Engine._objects)
+				foreach (GameObject go in Engine.Objects)
 				{
 					Camera cam = go.camera;
-					if (go._active && !go._destroyed && go.tag == "MainCamera" && cam != null && cam.enabled) return cam;
+					if (go.tag == "MainCamera" && cam != null && cam.enabled) return cam;
 				}
 				return null;
 			}
@@ -78,9 +78,8 @@ namespace UnityEngine
 		public static RaycastHit[] RaycastAll(Ray ray)
 		{
 			var hits = new List<RaycastHit>();
-			foreach (GameObject go in Engine._objects.ToArray())
+			foreach (GameObject go in Engine.Objects)
 			{
-				if (!go._active || go._destroyed) continue;
 				Collider c = go.collider;
 				if (c != null && c.enabled && c.Intersect(ray, out float distance))
 					hits.Add(new RaycastHit { collider = c, distance = distance, point = ray.GetPoint(distance) });
