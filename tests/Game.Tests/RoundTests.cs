@@ -170,16 +170,6 @@ public class RoundTests
 		Assert.NotNull(Host.Find("Menu"));
 	}
 
-	static Host Finished(string name)
-	{
-		Host host = Host.Round("easterScene");
-		host.Tap("Egg1");
-		Host.Manager._time = 0.01f;
-		host.Wait(3.2f);
-		Host.Get<UITextField>("NameField").Text = name;
-		return host;
-	}
-
 	static void AssertLocalBest(string scene, string name, int score)
 	{
 		var table = new LocalHighscore();
@@ -191,7 +181,7 @@ public class RoundTests
 	[Fact]
 	public void After_a_round_the_first_Escape_unpauses_the_next_saves_the_local_highscore_and_goes_to_the_main_menu()
 	{
-		using var host = Finished("Ann");
+		using var host = Host.Finished("Ann");
 		host.Key(KeyCode.Escape);
 		Assert.NotNull(Host.Find("FinishMenu"));
 		host.Key(KeyCode.Escape);
@@ -202,7 +192,7 @@ public class RoundTests
 	[Fact]
 	public void OnRetry_saves_the_name_and_score_and_reloads_the_level()
 	{
-		using var host = Finished("Bob");
+		using var host = Host.Finished("Bob");
 		host.Send("Manager", "OnRetry");
 		host.Wait(0.1f);
 		Assert.Equal("Bob", PlayerPrefs.GetString("PlayerName"));
@@ -214,7 +204,7 @@ public class RoundTests
 	[Fact]
 	public void OnContinue_hands_the_round_to_the_highscore_screen()
 	{
-		using var host = Finished("Cid");
+		using var host = Host.Finished("Cid");
 		host.Send("Manager", "OnContinue");
 		Assert.Equal((2, "Cid", "25", Levels.LevelType.EASTER), (HighscoreBehaviour._action, HighscoreBehaviour._nameToAdd, HighscoreBehaviour._scoreToAdd, HighscoreBehaviour._levelTypeToAdd));
 		Assert.NotNull(Host.Find("Highscore"));

@@ -141,4 +141,15 @@ public sealed class Host : IDisposable
 		host.Wait(4.5f);
 		return host;
 	}
+
+	/// <summary>An Easter round of one egg hit, run to the finish menu with the name typed in.</summary>
+	public static Host Finished(string name, bool server = false)
+	{
+		Host host = Round("easterScene", server);
+		host.Tap("Egg1");
+		Manager._time = 0.01f;
+		host.Wait(3.2f);
+		Get<UITextField>("NameField").Text = name;
+		return host;
+	}
 }

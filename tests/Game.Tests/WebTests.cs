@@ -7,20 +7,10 @@ using Xunit;
 /// <summary>The jobs that reach the web servers' stand-ins: post, event log, highscores and ads.</summary>
 public class WebTests
 {
-	static Host Finished(string scene, string name)
-	{
-		Host host = Host.Round(scene, true);
-		host.Tap("Egg1");
-		Host.Manager._time = 0.01f;
-		host.Wait(3.2f);
-		Host.Get<UITextField>("NameField").Text = name;
-		return host;
-	}
-
 	[Fact]
 	public void A_posted_dialog_logs_the_outcome_and_opens_the_highscore_screen_which_posts_the_score()
 	{
-		using var host = Finished("easterScene", "Dee Dee");
+		using var host = Host.Finished("Dee Dee", true);
 		host.Send("FacebookButton", "OnTestFacebook");
 		Assert.False(Host.Find("FacebookButton").collider.enabled);
 		Assert.Contains("caption: <b>You can do better!</b> You achieved 25 points at the Easter Level", host.Output);
@@ -41,7 +31,7 @@ public class WebTests
 	[InlineData("dialogCompletedWithUrl", "Facebook Dialog With Url Completed - Cancelled?")]
 	public void Other_answers_run_the_failure_action_log_and_free_the_button(string answer, string logged)
 	{
-		using var host = Finished("easterScene", "Eve");
+		using var host = Host.Finished("Eve", true);
 		host.Send("FacebookButton", "OnTestFacebook");
 		host.Send("FacebookManager", answer);
 		Assert.True(Host.Find("FacebookButton").collider.enabled);
@@ -54,7 +44,7 @@ public class WebTests
 	[Fact]
 	public void OnContinue_stores_locally_and_loads_every_levels_lists_with_the_players_place()
 	{
-		using var host = Finished("easterScene", "Fay");
+		using var host = Host.Finished("Fay", true);
 		host.Send("Manager", "OnContinue");
 		host.Wait(0.5f);
 		Assert.Equal(4, host.Output.Split("Got scores").Length - 1);
