@@ -326,10 +326,6 @@ public class MainManager : MonoBehaviour
 
 		string caption = string.Format( "<b>{0}</b> You achieved {1} points at the {2} Level in Chickenblast!", _gameOverText.Text, _points.ToString(), level );
 		_facebookBehaviour.PreparePost( caption, description, "https://play.google.com/store/apps/details?id=com.GardaDex.ChickenBlast", "Chicken Blast", imageLink );
-
-		// Pausing here stops Update from handling gameplay and input while the finish menu is
-		// shown; Escape then only calls OnPauseCancel.
-		_paused = true;
 	}
 	
 

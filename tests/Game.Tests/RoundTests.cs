@@ -179,11 +179,9 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void After_a_round_the_first_Escape_unpauses_the_next_saves_the_local_highscore_and_goes_to_the_main_menu()
+	public void After_a_round_Escape_saves_the_local_highscore_and_goes_to_the_main_menu()
 	{
 		using var host = Host.Finished("Ann");
-		host.Key(KeyCode.Escape);
-		Assert.NotNull(Host.Find("FinishMenu"));
 		host.Key(KeyCode.Escape);
 		Assert.NotNull(Host.Find("Menu"));
 		AssertLocalBest("easterScene", "Ann", 25);
