@@ -163,7 +163,7 @@ public class PersonalAdProviderBehaviour : MonoBehaviour
         
         if (splitEntries.Length != 4)
         {
-            Debug.LogWarning("Invalid ad answer got: " + splitEntries.ToString());
+            Debug.LogWarning("Invalid ad answer got: " + string.Join(", ", splitEntries));
         }
         else
         {
