@@ -379,7 +379,7 @@ public class HighscoreBehaviour : MonoBehaviour
 		
 		if (_highscoreSelection > 0)
 		{
-			if (!_highscoresLoaded || _loadedScores == null)
+			if (!_highscoresLoaded || _loadedScores == null || _loadedScores[_currentShownLevel._unityscene].Count == 0)
 			{
 				HideAllInternet();
 				return;
@@ -591,7 +591,7 @@ public class HighscoreBehaviour : MonoBehaviour
 		}
 		
 		byte[] byteArray = hs_get.bytes;
-		string tempString = Encoding.ASCII.GetString(byteArray);
+		string tempString = Encoding.UTF8.GetString(byteArray);
 		
 		try
 		{
@@ -654,7 +654,7 @@ public class HighscoreBehaviour : MonoBehaviour
 			
 			//Loaded
 			_highscoresLoaded = true;
-			ChangeHighscore(_highscoreSelection, _matchHighscore);
+			ChangeHighscore(_highscoreSelection, showMiddle);
 		}
 		catch(Exception exc)
 		{

@@ -40,6 +40,7 @@ public class SnowmanBehaviour : ShootableBehaviour {
 	public override void GetShot (Vector3 pos) {
 		
 		collider.enabled = false;
+		_manager.LaunchPoints(transform.position, _points);
 		_sprite.PlayAnim(1);
 	}
 	

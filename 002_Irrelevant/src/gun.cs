@@ -28,7 +28,7 @@ public class Gun : MonoBehaviour {
 			return;
 		}
 		if (_shotCount>0) {
-			Ray ray = UnityEngine.Camera.main.ScreenPointToRay (Input.mousePosition);
+			Ray ray = UnityEngine.Camera.main.ScreenPointToRay (pos);
 
 			RaycastHit[] hit = Physics.RaycastAll(ray);
 			if (hit.Length > 0) {

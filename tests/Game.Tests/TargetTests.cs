@@ -45,7 +45,7 @@ public class TargetTests
 	[Theory]
 	[InlineData("easterScene", "Flower", 25)]
 	[InlineData("mainScene", "Sun", 50)]
-	[InlineData("christmasScene", "Snowman", 0)]
+	[InlineData("christmasScene", "Snowman", 25)]
 	public void Flower_moon_and_snowman_stay_shot_with_their_collider_off(string scene, string target, int points)
 	{
 		using var host = Host.Round(scene);
