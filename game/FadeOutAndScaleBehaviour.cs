@@ -42,8 +42,8 @@ public class FadeOutAndScaleBehaviour : MonoBehaviour
 			
 			Vector3 scale = gameObject.transform.localScale;
 			// Scale grows by _scalePerSec per second on every axis.
-			float increasementPerSecond = _scalePerSec*Time.deltaTime;
-			scale+= new Vector3( increasementPerSecond, increasementPerSecond, increasementPerSecond );
+			float increment = _scalePerSec*Time.deltaTime;
+			scale+= new Vector3( increment, increment, increment );
 			gameObject.transform.localScale = scale;
 		
 			

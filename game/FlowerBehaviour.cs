@@ -18,7 +18,7 @@ public class FlowerBehaviour : ShootableBehaviour {
 	{
 		collider.enabled = false;
 		// Effect and points appear at _flowerOben, which must be assigned, not at this object.
-		_manager.OnFowerShot(_flowerOben.transform.position);
+		_manager.OnFlowerShot(_flowerOben.transform.position);
 		_manager.LaunchPoints(_flowerOben.transform.position, _points);
 		
 		GetComponent<PackedSprite>().PlayAnim(1);

@@ -21,45 +21,41 @@ public class Gun : MonoBehaviour {
 		if (!_isEnabled){
 			return;
 		}
-		Ray r = _guiCamera.ScreenPointToRay(pos);
+		Ray guiRay = _guiCamera.ScreenPointToRay(pos);
 		// Any collider hit through the GUI camera counts as a tap on the interface, and no shot is
 		// fired.
-		if (Physics.Raycast(r)){
+		if (Physics.Raycast(guiRay)){
 			return;
 		}
 		if (_shotCount>0) {
-			Ray ray = UnityEngine.Camera.main.ScreenPointToRay (pos);
+			Ray ray = Camera.main.ScreenPointToRay (pos);
 
-			RaycastHit[] hit = Physics.RaycastAll(ray);
-			if (hit.Length > 0) {
-				int lowest = -1;
-				float lowestl = 0f;
-				string test = string.Empty;
-				for (int i=0; i<hit.Length; i++){
-					test+=hit[i].collider.gameObject.name;
-					test += "(" + hit[i].collider.transform.position.z + ") ";
-					if (hit[i].collider.gameObject.name!="TestLevel"){
-						if (lowest>=0){
+			RaycastHit[] hits = Physics.RaycastAll(ray);
+			if (hits.Length > 0) {
+				int nearest = -1;
+				float nearestZ = 0f;
+				for (int i=0; i<hits.Length; i++){
+					if (hits[i].collider.gameObject.name!="TestLevel"){
+						if (nearest>=0){
 							// Nearness is judged by the collider's transform z rather than ray hit
 							// distance, so the smallest z wins, and ties keep the earlier hit.
-							if (lowestl>hit[i].collider.transform.position.z){
+							if (nearestZ>hits[i].collider.transform.position.z){
 								//it's closer
-								lowest=i;
-								lowestl=hit[i].collider.transform.position.z;
+								nearest=i;
+								nearestZ=hits[i].collider.transform.position.z;
 							}
 						}else{
-							lowest=i;
-							lowestl=hit[i].collider.transform.position.z;
+							nearest=i;
+							nearestZ=hits[i].collider.transform.position.z;
 						}
 					}
 				}
-				if (lowest>=0){
-					RaycastHit myhit = hit[lowest];
+				if (nearest>=0){
+					RaycastHit nearestHit = hits[nearest];
 					
-					ShootableBehaviour sb = myhit.collider.gameObject.GetComponent<ShootableBehaviour>();
-					if (sb!=null){
-						sb.GetShot(myhit.point);
-					}else{
+					ShootableBehaviour shootable = nearestHit.collider.gameObject.GetComponent<ShootableBehaviour>();
+					if (shootable!=null){
+						shootable.GetShot(nearestHit.point);
 					}
 				}
 			}

@@ -435,10 +435,10 @@ public class HighscoreBehaviour : MonoBehaviour
 			{
 				
 				_textPlaces[i].Text = (i+1) + ".";
-				bool bol = _localEntries.ContainsKey(_currentShownLevel._unityscene);
+				bool hasLevel = _localEntries.ContainsKey(_currentShownLevel._unityscene);
 				_device[i].Text = string.Empty;
 				
-				if (bol && i < _localEntries[_currentShownLevel._unityscene].Count)
+				if (hasLevel && i < _localEntries[_currentShownLevel._unityscene].Count)
 				{
 					_textNames[i].Text = _localEntries[_currentShownLevel._unityscene][i]._name;
 					_textScores[i].Text = _localEntries[_currentShownLevel._unityscene][i]._score;
@@ -591,7 +591,7 @@ public class HighscoreBehaviour : MonoBehaviour
 		}
 		
 		byte[] byteArray = hs_get.bytes;
-		string tempString = Encoding.UTF8.GetString(byteArray);
+		string answer = Encoding.UTF8.GetString(byteArray);
 		
 		try
 		{
@@ -603,7 +603,7 @@ public class HighscoreBehaviour : MonoBehaviour
 			scores[HighscoreType.WEEKLY_MIDDLE] = new List<HighscoreSetting>();
 			scores[HighscoreType.EVER_MIDDLE] = new List<HighscoreSetting>();
 
-			string[] categorySplit = tempString.Split(new string[] {"___SETTING___"}, StringSplitOptions.RemoveEmptyEntries);
+			string[] categorySplit = answer.Split(new string[] {"___SETTING___"}, StringSplitOptions.RemoveEmptyEntries);
 			
 			for (int i = 0; i < 6; i++)
 			{
@@ -641,8 +641,8 @@ public class HighscoreBehaviour : MonoBehaviour
 			
 			if (_matchHighscore)
 			{
-				UnityEngine.Debug.LogWarning("MatchHighscore: " + tempString);
-				string[] lineSplit = tempString.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+				UnityEngine.Debug.LogWarning("MatchHighscore: " + answer);
+				string[] lineSplit = answer.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
 				string todayMatch = lineSplit[lineSplit.Length-3];
 				string weekMatch = lineSplit[lineSplit.Length-2];
 				string everMatch = lineSplit[lineSplit.Length-1];

@@ -409,7 +409,7 @@ public class MainManager : MonoBehaviour
 	 	{
 			// The value before this frame's subtraction, so each cue below fires exactly once, on
 			// the frame the timer crosses its mark, however large deltaTime is.
-			float sTime = _time;
+			float timeBefore = _time;
 			
 			_time -= Time.deltaTime;
 			
@@ -426,7 +426,7 @@ public class MainManager : MonoBehaviour
 			
 			// if time goes lower than a certain value, play sfx
 			// first clap single
-			if( sTime > 15.0f && _time <= 15.0f )
+			if( timeBefore > 15.0f && _time <= 15.0f )
 			{
 				_levelMusic._fadeTime = 0.5f;
 				_levelMusic.FadeOut();
@@ -434,15 +434,15 @@ public class MainManager : MonoBehaviour
 			}
 			
 			// then clap fast thrice
-			if( sTime > 14.5f && _time <= 14.5f )
+			if( timeBefore > 14.5f && _time <= 14.5f )
 			{
 				AudioSource.PlayClipAtPoint( _soundNearEnd, Vector3.zero, VolumeControllerBehaviour._soundVolume );
 			}
-			if( sTime > 14.0f && _time <= 14.0f )
+			if( timeBefore > 14.0f && _time <= 14.0f )
 			{
 				AudioSource.PlayClipAtPoint( _soundNearEnd, Vector3.zero, VolumeControllerBehaviour._soundVolume );
 			}
-			if( sTime > 13.5f && _time <= 13.5f )
+			if( timeBefore > 13.5f && _time <= 13.5f )
 			{
 				AudioSource.PlayClipAtPoint( _soundNearEnd, Vector3.zero, VolumeControllerBehaviour._soundVolume );
 				
@@ -451,23 +451,23 @@ public class MainManager : MonoBehaviour
 			}
 			
 			// and than get faster
-			if( sTime > 5.0f && _time <= 5.0f )
+			if( timeBefore > 5.0f && _time <= 5.0f )
 			{
 				AudioSource.PlayClipAtPoint( _soundNearEnd, Vector3.zero, VolumeControllerBehaviour._soundVolume );
 			}
-			if( sTime > 4.0f && _time <= 4.0f )
+			if( timeBefore > 4.0f && _time <= 4.0f )
 			{
 				AudioSource.PlayClipAtPoint( _soundNearEnd, Vector3.zero, VolumeControllerBehaviour._soundVolume );
 			}
-			if( sTime > 3.0f && _time <= 3.0f )
+			if( timeBefore > 3.0f && _time <= 3.0f )
 			{
 				AudioSource.PlayClipAtPoint( _soundNearEnd, Vector3.zero, VolumeControllerBehaviour._soundVolume );
 			}
-			if( sTime > 2.0f && _time <= 2.0f )
+			if( timeBefore > 2.0f && _time <= 2.0f )
 			{
 				AudioSource.PlayClipAtPoint( _soundNearEnd, Vector3.zero, VolumeControllerBehaviour._soundVolume );
 			}
-			if( sTime > 1.0f && _time <= 1.0f )
+			if( timeBefore > 1.0f && _time <= 1.0f )
 			{
 				AudioSource.PlayClipAtPoint( _soundNearEnd, Vector3.zero, VolumeControllerBehaviour._soundVolume );
 			}
@@ -486,30 +486,30 @@ public class MainManager : MonoBehaviour
 		{
 			// Slots are indexed by fingerId, so a finger keeps its slot across frames; an id of 10
 			// or more would fall outside the 10 slots.
-			foreach (Touch ignoredTouch in Input.touches)
+			foreach (Touch touch in Input.touches)
 			{
-				if(ignoredTouch.phase == TouchPhase.Began)
+				if(touch.phase == TouchPhase.Began)
 				{
-					_touches[ignoredTouch.fingerId] = ButtonState.DOWN;
+					_touches[touch.fingerId] = ButtonState.DOWN;
 				}
-				else if(ignoredTouch.phase == TouchPhase.Ended)
+				else if(touch.phase == TouchPhase.Ended)
 				{
-					_touches[ignoredTouch.fingerId] = ButtonState.UP;
+					_touches[touch.fingerId] = ButtonState.UP;
 				}
-				else if(ignoredTouch.phase == TouchPhase.Canceled)
+				else if(touch.phase == TouchPhase.Canceled)
 				{
-					_touches[ignoredTouch.fingerId] = ButtonState.UP;
+					_touches[touch.fingerId] = ButtonState.UP;
 				}
-				else if(ignoredTouch.phase == TouchPhase.Moved)
+				else if(touch.phase == TouchPhase.Moved)
 				{
-					_touches[ignoredTouch.fingerId] = ButtonState.PRESSED;
+					_touches[touch.fingerId] = ButtonState.PRESSED;
 				}
-				else if(ignoredTouch.phase == TouchPhase.Stationary)
+				else if(touch.phase == TouchPhase.Stationary)
 				{
-					_touches[ignoredTouch.fingerId] = ButtonState.PRESSED;
+					_touches[touch.fingerId] = ButtonState.PRESSED;
 				}
 				
-				_touchesPos[ignoredTouch.fingerId] = ignoredTouch.position;
+				_touchesPos[touch.fingerId] = touch.position;
 			}
 		}
 		else if (Input.GetMouseButtonDown(0))
@@ -898,7 +898,7 @@ public class MainManager : MonoBehaviour
 
 		AudioSource.PlayClipAtPoint( _soundHitChicken[ UnityEngine.Random.Range(0, _soundHitChicken.Length) ], Vector3.zero, volume );
 	}
-	public void OnFowerShot( Vector3 position )
+	public void OnFlowerShot( Vector3 position )
 	{
 		GameObject emitter = (GameObject)Instantiate( _flowerDeadParticles.gameObject, position, Quaternion.identity );
 		ParticleSystem particles = emitter.GetComponent<ParticleSystem>();

@@ -87,28 +87,28 @@ public class PersonalAd3dBehaviour : MonoBehaviour
 		requestAdUrl += "&screenHeight="+ 	screenHeight.ToString();
 		requestAdUrl += "&platform="+ 		platform;
 		
-		WWW hs_get = new WWW(requestAdUrl);
+		WWW adRequest = new WWW(requestAdUrl);
 		Debug.Log("Getting personal ad");
 		// Polls every 0.2 seconds instead of yielding the request, so completion is noticed up to
 		// 0.2 seconds late.
-		while( !hs_get.isDone )
+		while( !adRequest.isDone )
 		{
             yield return new WaitForSeconds(0.2f);
 		}
 		Debug.Log("Got ad www request");
-        if (hs_get.error != null)
+        if (adRequest.error != null)
         {
             Debug.LogWarning("Error getting ad");
         }
         else
         {
-            byte[] byteArray = hs_get.bytes;
+            byte[] byteArray = adRequest.bytes;
             // The reply is read as ASCII; bytes above 127 become question marks.
-            string tempString = Encoding.ASCII.GetString(byteArray);
+            string answer = Encoding.ASCII.GetString(byteArray);
             // The reply must be exactly four CRLF-separated lines: link, image URL, header,
             // description. Blank lines are dropped before counting, so "a\r\n\r\nb\r\nc\r\nd"
             // still yields four entries.
-            string[] splitEntries = tempString.Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] splitEntries = answer.Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
 
             if (splitEntries.Length != 4)
             {

@@ -138,28 +138,28 @@ public class PersonalAdProviderBehaviour : MonoBehaviour
         requestAdUrl               += "&screenHeight=" + screenHeight.ToString();
         requestAdUrl               += "&platform="     + platform;
         
-        WWW hs_get = new WWW(requestAdUrl);
+        WWW adRequest = new WWW(requestAdUrl);
         
         Debug.Log("Getting personal ad");
 
-        while (!hs_get.isDone)
+        while (!adRequest.isDone)
         {
             yield return new WaitForSeconds(0.2f);
         }
         
         Debug.Log("Got ad www request");
         
-        if (hs_get.error != null)
+        if (adRequest.error != null)
         {
             Debug.LogWarning("Error getting ad");
             yield break;
         }
         
-        byte[] byteArray = hs_get.bytes;
-        string tempString = System.Text.Encoding.ASCII.GetString(byteArray);
+        byte[] byteArray = adRequest.bytes;
+        string answer = System.Text.Encoding.ASCII.GetString(byteArray);
         // Empty lines are dropped before counting, so blank lines in the response do not change
         // the four-field layout.
-        string[] splitEntries = tempString.Split(new string[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+        string[] splitEntries = answer.Split(new string[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
         
         if (splitEntries.Length != 4)
         {

@@ -71,17 +71,17 @@ public class RemoteEventLoggerBehaviour : MonoBehaviour
                 throw new System.NotImplementedException("platform not supported!");
         }
 
-        string requestAdUrl = EventUrl;
-        requestAdUrl += "?appId=" + WWW.EscapeURL(appId);
-        requestAdUrl += "&category=" + WWW.EscapeURL(category);
-        requestAdUrl += "&text=" + WWW.EscapeURL(text);
+        string requestUrl = EventUrl;
+        requestUrl += "?appId=" + WWW.EscapeURL(appId);
+        requestUrl += "&category=" + WWW.EscapeURL(category);
+        requestUrl += "&text=" + WWW.EscapeURL(text);
         // The platform is not escaped because it always comes from the fixed values above.
-        requestAdUrl += "&platform=" + platform;
-        requestAdUrl += "&details=" + WWW.EscapeURL(details);
+        requestUrl += "&platform=" + platform;
+        requestUrl += "&details=" + WWW.EscapeURL(details);
 
-        WWW hs_get = new WWW(requestAdUrl);
+        WWW request = new WWW(requestUrl);
         
-        while (!hs_get.isDone)
+        while (!request.isDone)
         {
             yield return new WaitForSeconds(0.2f);
         }
