@@ -73,7 +73,7 @@ public class BossChickenBehaviour : ShootableBehaviour {
 			break;
 		case States.SHOT:
 			if(_timer < 0) {
-								_sprite.PlayAnim("disappear");
+				_sprite.PlayAnim("disappear");
 				_state = States.DISAPPEAR;
 				_timer = 0.5f;
 			}

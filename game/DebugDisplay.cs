@@ -46,37 +46,37 @@ public class DebugDisplay : MonoBehaviour{
 
 	public void Log(string subtype, string msg)
 	{
-		Log(subtype, msg, global::DebugType.LOG);
+		Log(subtype, msg, DebugType.LOG);
 	}
 	
 	public void LogWarning(string msg)
 	{
-		Log(string.Empty, msg, global::DebugType.WARNING);
+		Log(string.Empty, msg, DebugType.WARNING);
 	}
 	
 	public void LogWarning(string subtype, string msg)
 	{
-		Log(subtype, msg, global::DebugType.WARNING);
+		Log(subtype, msg, DebugType.WARNING);
 	}
 
 	public void LogError(string msg)
 	{
-		Log(string.Empty, msg, global::DebugType.ERROR);
+		Log(string.Empty, msg, DebugType.ERROR);
 	}
 
 	public void LogError(string subtype, string msg)
 	{
-		Log(subtype, msg, global::DebugType.ERROR);
+		Log(subtype, msg, DebugType.ERROR);
 	}
 
 	public void LogFatalError(string msg)
 	{
-		Log(string.Empty, msg, global::DebugType.FATAL_ERROR);
+		Log(string.Empty, msg, DebugType.FATAL_ERROR);
 	}
 
 	public void LogFatalError(string subtype, string msg)
 	{
-		Log(subtype, msg, global::DebugType.FATAL_ERROR);
+		Log(subtype, msg, DebugType.FATAL_ERROR);
 	}
 
 	public void Assert(bool condition)

@@ -33,7 +33,7 @@ public class FrontAppearSpawnerBehaviour : MonoBehaviour
 			
 			// The spawned object gets no points, scale or rotation here. Only its position and
 			// spawn timing are randomised.
-			GameObject spawnedBird = (GameObject)Instantiate( _bird, randomVector, Quaternion.identity );
+			Instantiate( _bird, randomVector, Quaternion.identity );
 		}
 	}
 }

@@ -192,7 +192,7 @@ public class HighscoreBehaviour : MonoBehaviour
 		{
 			_localEntries[setting._unityscene] = new List<HighscoreSetting>();
 			List<HighscoreSetting> settings = _localEntries[setting._unityscene];
-			for (int i = 0; i < 10; i++)
+			for (int i = 0; i < LocalHighscore.EntryCount; i++)
 			{
 				string name;
 				int score;
@@ -590,8 +590,7 @@ public class HighscoreBehaviour : MonoBehaviour
 			yield break;
 		}
 		
-		byte[] byteArray = hs_get.bytes;
-		string answer = Encoding.UTF8.GetString(byteArray);
+		string answer = Encoding.UTF8.GetString(hs_get.bytes);
 		
 		try
 		{
@@ -658,7 +657,7 @@ public class HighscoreBehaviour : MonoBehaviour
 		}
 		catch(Exception exc)
 		{
-			_msg += exc.Message + ": " + exc.Source + "\n " + exc.StackTrace.ToString();
+			_msg += exc.Message + ": " + exc.Source + "\n " + exc.StackTrace;
 			yield break;
 		}
 	}

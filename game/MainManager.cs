@@ -253,9 +253,8 @@ public class MainManager : MonoBehaviour
 		_finishMenu.SetActiveRecursively(true);
 		
 
-			_nameField.Text = PlayerPrefs.GetString("PlayerName", "PressMe");
+		_nameField.Text = PlayerPrefs.GetString("PlayerName", "PressMe");
 		
-		string msgText = "You achieved " + _points.ToString() + " Points!";
 		_finishPoints.Text = _points.ToString();
 
 		LevelSettings settings = Levels.GetLevel( _levelType );
@@ -559,22 +558,12 @@ public class MainManager : MonoBehaviour
 			}
 			else if( _startedScrolling )
 			{
-				// move the camera
-				Vector3 camPos = _camStartPosition;
-				Vector2 secPos = new Vector2();
+				// move the camera; only x changes, the camera keeps its y and z.
+				Vector3 camPos = Camera.main.transform.position;
 				// The camera moves opposite to the finger, scaled by _dragFactor. Example: a
 				// 100-unit drag right with 0.01 moves the camera 1 unit left of where it started.
-				secPos.x = -distance.x * _dragFactor + _camStartPosition.x;
-				secPos.x = Mathf.Clamp( secPos.x, _cameraMinX, _cameraMaxX );
-				camPos.x = secPos.x;
-				
-				
-				// Only x changes; the camera keeps its y and z.
-				Vector3 camTransform = Camera.main.transform.position;
-				camTransform.x = camPos.x;
-				
-				
-				Camera.main.transform.position = camTransform;
+				camPos.x = Mathf.Clamp( -distance.x * _dragFactor + _camStartPosition.x, _cameraMinX, _cameraMaxX );
+				Camera.main.transform.position = camPos;
 			}
 		}
 		
@@ -583,7 +572,7 @@ public class MainManager : MonoBehaviour
 		{
 			if( !_startedScrolling )
 			{
-				this.OnFingerTap(0, new Vector2(_touchesPos[0].x, _touchesPos[0].y) , 0);
+				this.OnFingerTap(0, _touchesPos[0] , 0);
 			}
 			
 			_startedScrolling = false;

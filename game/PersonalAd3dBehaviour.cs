@@ -102,9 +102,8 @@ public class PersonalAd3dBehaviour : MonoBehaviour
         }
         else
         {
-            byte[] byteArray = adRequest.bytes;
             // The reply is read as ASCII; bytes above 127 become question marks.
-            string answer = Encoding.ASCII.GetString(byteArray);
+            string answer = Encoding.ASCII.GetString(adRequest.bytes);
             // The reply must be exactly four CRLF-separated lines: link, image URL, header,
             // description. Blank lines are dropped before counting, so "a\r\n\r\nb\r\nc\r\nd"
             // still yields four entries.
@@ -120,8 +119,6 @@ public class PersonalAd3dBehaviour : MonoBehaviour
                 // _adLoaded is set.
                 _adLink = splitEntries[0];
                 string adImageLink = splitEntries[1];
-                string tempAdHeader = splitEntries[2];
-                string tempAdDescription = splitEntries[3];
 
                 WWW imageLoader = new WWW(adImageLink);
                 while (!imageLoader.isDone)
@@ -186,9 +183,9 @@ public class PersonalAd3dBehaviour : MonoBehaviour
 				//Cast a ray to worldspace
 				Ray ray = _renderingCamera.ScreenPointToRay (Input.mousePosition);
 				
-								// RaycastAll is used so the ad still registers when other
-								// colliders lie in front of it along the ray.
-								RaycastHit[] hits = Physics.RaycastAll(ray);
+				// RaycastAll is used so the ad still registers when other
+				// colliders lie in front of it along the ray.
+				RaycastHit[] hits = Physics.RaycastAll(ray);
 				
 				if(hits.Any(x=> x.collider.gameObject ==  this.gameObject))
 				{

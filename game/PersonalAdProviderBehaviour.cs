@@ -51,8 +51,7 @@ public class PersonalAdProviderBehaviour : MonoBehaviour
 		// Layout is in a virtual space nativeScreenHeight units tall, matching the scale OnGUI
 		// applies. The width follows the real aspect ratio: a height of 480 on a 1280x720 screen
 		// gives 480/720*1280 = 853.33.
-		float requestScreenHeight   = nativeScreenHeight;
-		float screenWidth           = (requestScreenHeight/(float)Screen.height) * Screen.width;
+		float screenWidth           = (nativeScreenHeight/Screen.height) * Screen.width;
 		
 		_adRectangle = new Rect(0, 0, 240, 50);
 		switch (_verticalAlignment) {
@@ -60,7 +59,7 @@ public class PersonalAdProviderBehaviour : MonoBehaviour
 			_adRectangle.y          = offsetY;
 			break;
 		case VerticalAlignment.MIDDLE:
-			_adRectangle.y          = requestScreenHeight/2f - _adRectangle.height/2f + offsetY;
+			_adRectangle.y          = nativeScreenHeight/2f - _adRectangle.height/2f + offsetY;
 			break;
 		case VerticalAlignment.BOTTOM:
 			// BOTTOM and RIGHT treat the offset as a distance from that edge, so a positive value
@@ -155,8 +154,7 @@ public class PersonalAdProviderBehaviour : MonoBehaviour
             yield break;
         }
         
-        byte[] byteArray = adRequest.bytes;
-        string answer = System.Text.Encoding.ASCII.GetString(byteArray);
+        string answer = System.Text.Encoding.ASCII.GetString(adRequest.bytes);
         // Empty lines are dropped before counting, so blank lines in the response do not change
         // the four-field layout.
         string[] splitEntries = answer.Split(new string[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
